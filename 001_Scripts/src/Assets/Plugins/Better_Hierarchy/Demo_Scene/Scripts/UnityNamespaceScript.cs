@@ -1,0 +1,7 @@
+namespace BetterHierarchy.UnityNamespaceExample
+{
+    public class UnityNamespaceScript : UnityEngine.MonoBehaviour
+    {
+
+    }
+}

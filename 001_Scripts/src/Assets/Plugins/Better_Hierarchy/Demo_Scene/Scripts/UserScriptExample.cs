@@ -1,0 +1,7 @@
+namespace BetterHierarchy.Example
+{
+    public class UserScriptExample : UnityEngine.MonoBehaviour
+    {
+        
+    }
+}

@@ -1,0 +1,1 @@
+public enum GameManagerState { waitForPlayerResponse, blockInput }

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class TextButton : MonoBehaviour
+{
+    public void UnHighlight()
+    {
+    }
+}
