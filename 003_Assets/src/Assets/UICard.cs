@@ -40,10 +40,10 @@ public class UICard : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (_recalled)
+        if (!_recalled)
         {
             _deckManager.cardState = _card.StateToAdd;
-            _deckManager.PlayCard(_parentObject, _card);
+            _deckManager.PlayCard(gameObject, _card);
         }
         else
         {
@@ -53,7 +53,7 @@ public class UICard : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        if (_recalled)
+        if (!_recalled)
         {
             _parent = transform.parent.parent;
             _offset = transform.localPosition - new Vector3(eventData.position.x, eventData.position.y, 0);
@@ -63,7 +63,7 @@ public class UICard : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
 
     public void OnDrag(PointerEventData eventData)
     {
-        if (_recalled)
+        if (!_recalled)
         {
             _rect.anchoredPosition = new Vector2(eventData.position.x, eventData.position.y) + (Vector2)_offset;
         }
@@ -71,15 +71,15 @@ public class UICard : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        if (_recalled)
+        if (!_recalled)
         {
             if (transform.localPosition.y > 400) 
             {
                 _deckManager.cardState = _card.StateToAdd;
-                _deckManager.PlayCard(_parentObject, _card);
+                _deckManager.PlayCard(gameObject, _card);
             } 
             
-            else transform.parent.SetParent(_parent);
+            transform.parent.SetParent(_parent);
             _rect.anchoredPosition = new Vector2(0, -20);
         }
         else

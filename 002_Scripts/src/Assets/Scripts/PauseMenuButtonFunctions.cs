@@ -6,11 +6,13 @@ public class PauseMenuButtonFunctions : MonoBehaviour
     [SerializeField] string mainMenuSceneName;
     public void ExitToMainMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene(mainMenuSceneName);
     }
 
     public void ReStart()
     {
-
+        Time.timeScale = 1;
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }

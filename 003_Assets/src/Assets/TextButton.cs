@@ -1,9 +1,0 @@
-using UnityEngine;
-using UnityEngine.EventSystems;
-
-public class TextButton : MonoBehaviour
-{
-    public void UnHighlight()
-    {
-    }
-}

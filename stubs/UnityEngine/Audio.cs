@@ -1,0 +1,5 @@
+// Stands in for Unity's UnityEngine.Audio.
+namespace UnityEngine.Audio
+{
+    public class AudioMixer : Object { }
+}

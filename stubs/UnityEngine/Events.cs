@@ -1,0 +1,12 @@
+// Stands in for Unity's UnityEngine.Events: an event that calls its listeners.
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        UnityAction calls;
+        public void AddListener(UnityAction call) => calls += call;
+        public void Invoke() => calls?.Invoke();
+    }
+}
