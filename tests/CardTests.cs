@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -10,7 +11,9 @@ public class CardTests
     {
         Play.Game(Scenes.Umbrella, Scenes.Rain);
         Transform card = Play.Cards[0], slot = card.parent;
-        Assert.Contains("sound: umbrella", Play.Run("click Card(Clone)"));
+        Random.InitState(1);
+        string volume = Regex.Match(Play.Run("click Card(Clone)"), @"sound: umbrella, pitch \S+, volume (\S+)").Groups[1].Value;
+        Assert.InRange(float.Parse(volume), 0.9f, 1.1f);
         Assert.True(card == null);
         Assert.Same(slot, Play.Cards[0].parent);
         Assert.Equal(Scenes.Rain.AllAttackInteractions[0].EndInteractionText, Play.Message);

@@ -1,11 +1,24 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
 using Xunit;
 
 public class ScriptTests
 {
+    [Fact]
+    public void EachBehaviourSitsInAFileOfItsName()
+    {
+        // Unity attaches a MonoBehaviour, or makes a ScriptableObject asset, only from a file named as its class.
+        string root = Path.Combine(AppContext.BaseDirectory, "../../../..");
+        foreach (string file in Directory.GetDirectories(root, "00*").SelectMany(part => Directory.GetFiles(part, "*.cs", SearchOption.AllDirectories)))
+            foreach (Match script in Regex.Matches(File.ReadAllText(file), @"class (\w+)\s*:\s*(MonoBehaviour|ScriptableObject)"))
+                Assert.Equal(script.Groups[1].Value, Path.GetFileNameWithoutExtension(file));
+    }
+
     [Fact]
     public void DeckPileHelpersMoveCardsBetweenPiles()
     {

@@ -23,7 +23,7 @@ public class AudioManager : MonoBehaviour
     public void PlayRandomizedSound(AudioClip sound, float pitchVariance = 0f, float volumeVariance = 1f)
     {
         variableAudioSource.pitch = 1 + Random.Range(-pitchVariance, pitchVariance);
-        variableAudioSource.PlayOneShot(sound, Random.Range(-volumeVariance, volumeVariance));
+        variableAudioSource.PlayOneShot(sound, Random.Range(1 / volumeVariance, volumeVariance));
     }
 
     public void PlaySound(AudioClip sound)
