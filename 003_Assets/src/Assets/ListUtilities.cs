@@ -14,8 +14,7 @@ public static class ListUtilities
             {
                 if(i == randomIndex)
                 {
-                    int t = count - 1;
-                    list.Swap(randomIndex, t);
+                    list.Swap(randomIndex, count - 1);
                     count--;
                     break;
                 }

@@ -41,7 +41,6 @@ public class CardAttackInteractions : MonoBehaviour
 
     public InteractionData CheckCardAgainstAttack(string attackName, string cardName)
     {
-        NameData test = new NameData(attackName, cardName);
-        return interactions[test];
+        return interactions[new NameData(attackName, cardName)];
     }
 }

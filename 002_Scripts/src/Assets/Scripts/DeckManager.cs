@@ -86,7 +86,6 @@ public class DeckManager : MonoBehaviour
 
     public Transform RemoveCard(GameObject card)
     {
-        UICard script = card.GetComponent<UICard>();            
         Destroy(card);
 
         return card.transform.parent;
