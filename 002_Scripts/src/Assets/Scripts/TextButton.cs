@@ -51,13 +51,13 @@ public class TextButton : MonoBehaviour
     // Returns 'true' if we touched or hovering on Unity UI element.
     private bool IsPointerOverUIElement()
     {
-        var eventSystemRaysastResults = GetEventSystemRaycastResults();
-        for (int index = 0; index < eventSystemRaysastResults.Count; index++)
+        var eventSystemRaycastResults = GetEventSystemRaycastResults();
+        for (int index = 0; index < eventSystemRaycastResults.Count; index++)
         {
-            RaycastResult curRaysastResult = eventSystemRaysastResults[index];
-            if (curRaysastResult.gameObject.layer == UILayer) // here we check if the "UI" layer is the layer that the mouse is pointing on
+            RaycastResult curRaycastResult = eventSystemRaycastResults[index];
+            if (curRaycastResult.gameObject.layer == UILayer) // here we check if the "UI" layer is the layer that the mouse is pointing on
             {
-                if (curRaysastResult.gameObject == gameObject) return true;
+                if (curRaycastResult.gameObject == gameObject) return true;
                 return false;
             } 
                 
@@ -70,8 +70,8 @@ public class TextButton : MonoBehaviour
     {
         PointerEventData eventData = new PointerEventData(EventSystem.current);
         eventData.position = Input.mousePosition;
-        List<RaycastResult> raysastResults = new List<RaycastResult>();
-        EventSystem.current.RaycastAll(eventData, raysastResults);
-        return raysastResults;
+        List<RaycastResult> raycastResults = new List<RaycastResult>();
+        EventSystem.current.RaycastAll(eventData, raycastResults);
+        return raycastResults;
     }
 }
